@@ -27,7 +27,7 @@ namespace CinemaTests
 
 		public static string Temp()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "cinema-tests-" + Guid.NewGuid().ToString("N"));
+			string dir = Path.Combine(Path.GetTempPath(), "ct-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 			Directory.CreateDirectory(dir);
 			return dir;
 		}

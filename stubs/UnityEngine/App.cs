@@ -54,8 +54,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
+		/// <summary>The device's screen: it stays as set across starts of the player.</summary>
 		public static int width = 1920, height = 1080, sleepTimeout = SleepTimeout.SystemSetting;
-		internal static void Reset() { width = 1920; height = 1080; sleepTimeout = SleepTimeout.SystemSetting; }
 	}
 
 	public static class SystemInfo

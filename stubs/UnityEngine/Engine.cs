@@ -52,7 +52,6 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			GUI.Reset();
-			Screen.Reset();
 			Application.Reset();
 			RenderTexture.active = null;
 			Random.source = new System.Random(1);
