@@ -24,6 +24,7 @@ public class AutoResetMenu : MonoBehaviour {
         if (resetCountdown <= 0f && isReset == false) {
             isReset = true;
             Debug.Log("Auto Orientation Reset");
+            VrHeadTracking.instance.ResetView();
 		}
 	}
 }

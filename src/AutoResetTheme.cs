@@ -24,6 +24,7 @@ public class AutoResetTheme : MonoBehaviour {
         if (resetCountdown <= 0f && isReset == false) {
             isReset = true;
             Debug.Log("Auto Orientation Reset");
+            VrHeadTracking.instance.ResetView();
 		}
 	}
 }
