@@ -38,6 +38,15 @@ public class ChangeScreenSize : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		// The playlist leaves only the chosen file's name in the Data Container; the movie opens it
+		// from its folder, ./movies.
+		GameObject dataContainer = GameObject.Find("Data Container");
+		if(dataContainer != null)
+		{
+			_movie._filename = dataContainer.GetComponent<DataContainer>().movieFile;
+			_movie.LoadMovie(true);
+		}
+
 		// Captured before GetMovieSize runs, so every layout reset returns to the scene's original
 		// spot.
 		defaultScreenPosition = new Vector3(CinemaScreen_Left.transform.position.x, CinemaScreen_Left.transform.position.y, CinemaScreen_Left.transform.position.z);
