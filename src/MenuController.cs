@@ -42,6 +42,8 @@ public class MenuController : MonoBehaviour
         Computer.gameObject.transform.localScale = new Vector3(0, 0, 0);
 
         StartCoroutine(AnimateComputer());
+
+        setStartVolume();
     }
 
     /// <summary>
