@@ -21,7 +21,7 @@ public class ButtonSelect : MonoBehaviour {
 		
 		//Camera/Character Hand Raycast
 		
-		Ray ray = camera.ScreenPointToRay(new Vector3(Screen.height/2,Screen.height/2,0));
+		Ray ray = camera.ScreenPointToRay(new Vector3(Screen.width/2,Screen.height/2,0));
 		
 		RaycastHit hit;
 		
