@@ -105,6 +105,13 @@ namespace CinemaPlayer
 		/// <summary>An object by name: an active one first, else an inactive one.</summary>
 		public static GameObject Named(string name)
 		{
+			int slash = name.IndexOf('/');
+			if (slash > 0)
+			{
+				GameObject root = Named(name.Substring(0, slash));
+				Transform child = root == null ? null : root.transform.Find(name.Substring(slash + 1));
+				return child == null ? null : child.gameObject;
+			}
 			return GameObject.Find(name) ?? Engine.AllObjects.FirstOrDefault(go => go.name == name);
 		}
 

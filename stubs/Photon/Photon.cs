@@ -36,6 +36,8 @@ public class PhotonView : UnityEngine.MonoBehaviour
 	public bool isMine;
 	public PhotonPlayer owner;
 	public UnityEngine.MonoBehaviour observed;
+	/// <summary>What the observed component last wrote, as the cloud received it.</summary>
+	public object[] lastSent;
 }
 
 public class PhotonStream
@@ -178,7 +180,12 @@ public static class PhotonNetwork
 		return go;
 	}
 
-	static void SpawnPeer(PhotonPlayer p) { Spawn(peerPrefab, peerSeat(p), Quaternion.identity, p); }
+	/// <summary>A peer's avatar is named after the peer, so that the player can tell it from ours.</summary>
+	static void SpawnPeer(PhotonPlayer p)
+	{
+		GameObject avatar = Spawn(peerPrefab, peerSeat(p), Quaternion.identity, p);
+		if (avatar != null) avatar.name = "peer " + p.name;
+	}
 
 	/// <summary>A peer joins the room we are in (or, before we join, the first room, which it creates when there is none).</summary>
 	public static PhotonPlayer AddPeer(string name)
@@ -238,7 +245,12 @@ public static class PhotonNetwork
 			{
 				if (v.observed == null) continue;
 				var info = new PhotonMessageInfo { sender = pair.Key, timestamp = Time.time };
-				if (v.isMine) v.observed.SendMessage("OnPhotonSerializeView", new object[] { new PhotonStream(true, null), info });
+				if (v.isMine)
+				{
+					var stream = new PhotonStream(true, null);
+					v.observed.SendMessage("OnPhotonSerializeView", new object[] { stream, info });
+					v.lastSent = stream.ToArray();
+				}
 				else if (pendingTurns.ContainsKey(pair.Key))
 					v.observed.SendMessage("OnPhotonSerializeView", new object[] { new PhotonStream(false, new object[] { pendingTurns[pair.Key] }), info });
 			}
