@@ -195,7 +195,7 @@ namespace CinemaPlayer
 			var s = new StringBuilder(name + ": active=" + go.activeInHierarchy);
 			Transform t = go.transform;
 			s.Append(" pos=" + V(t.position) + " rot=" + V(t.eulerAngles) + " scale=" + V(t.localScale));
-			foreach (Component c in go.GetComponentsInChildren<Component>().Where(x => x.gameObject == go))
+			foreach (Component c in go.GetComponents<Component>())
 			{
 				if (c is SpriteRenderer) s.Append(" sprite=" + (((SpriteRenderer)c).sprite == null ? "none" : ((SpriteRenderer)c).sprite.name));
 				if (c is Renderer)

@@ -49,7 +49,6 @@ public class PhotonStream
 		data = new Queue<object>(incoming ?? new object[0]);
 	}
 	public bool isWriting { get; private set; }
-	public bool isReading { get { return !isWriting; } }
 	public void SendNext(object obj) { data.Enqueue(obj); }
 	public object ReceiveNext() { return data.Dequeue(); }
 	internal object[] ToArray() { return data.ToArray(); }
@@ -103,7 +102,6 @@ public static class PhotonNetwork
 	}
 
 	public static string playerName { get { return local.name; } set { local.name = value; } }
-	public static PhotonPlayer player { get { return local; } }
 	public static PhotonPlayer[] playerList { get { return room == null ? new[] { local } : room.players.ToArray(); } }
 
 	public static bool ConnectUsingSettings(string version)
@@ -256,6 +254,4 @@ public static class PhotonNetwork
 			}
 		pendingTurns.Clear();
 	}
-
-	public static bool HasPendingWork { get { return scheduled.Count > 0; } }
 }

@@ -12,14 +12,13 @@ namespace UnityEngine
 		public const float FrameTime = 0.02f;
 		static int frames;
 		public static float deltaTime { get { return FrameTime; } }
-		public static float fixedDeltaTime { get { return FrameTime; } }
 		public static float time { get { return frames * FrameTime; } }
 		public static int frameCount { get { return frames; } }
 		internal static void Advance() { frames++; }
 		internal static void Reset() { frames = 0; }
 	}
 
-	public enum KeyCode { None, Backspace, Escape, S, F1, F2, F3, F4, F5, KeypadPlus, KeypadMinus, Space, Return }
+	public enum KeyCode { None, Backspace, Escape, S, F1, F2, F3, F4, F5, KeypadPlus, KeypadMinus }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -88,7 +87,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log("Error: " + message); }
 		public static void LogException(Exception e) { Log("Exception: " + e.GetType().Name + ": " + e.Message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
@@ -136,9 +134,7 @@ namespace UnityEngine
 	/// <summary>These machines have no network: a request completes with an error and reaches no host.</summary>
 	public class WWW
 	{
-		public string url;
-		public WWW(string url) : this(url, null) { }
-		public WWW(string url, WWWForm form) { this.url = url; }
+		public WWW(string url, WWWForm form) { }
 		public bool isDone { get { return true; } }
 		public string error { get { return "Could not resolve host: no network on this machine"; } }
 		public string text { get { return string.Empty; } }

@@ -32,7 +32,7 @@ namespace UnityEngine
 		public static TextWriter Output = Console.Out;
 		/// <summary>Builds a level by build index or scene name; returns false when there is none.</summary>
 		public static Func<object, bool> LevelBuilder;
-		/// <summary>Called after each frame's updates (the player uses it for its simulated services).</summary>
+		/// <summary>Called in each frame after OnGUI: the stand-ins' own services (Photon's cloud) run here.</summary>
 		public static Action AfterFrame;
 		public static bool QuitRequested;
 
@@ -184,11 +184,6 @@ namespace UnityEngine
 		internal static void StopCoroutine(IEnumerator routine)
 		{
 			foreach (Coroutine co in coroutines) if (co.routine == routine) co.done = true;
-		}
-
-		internal static void StopAllCoroutines(MonoBehaviour owner)
-		{
-			foreach (Coroutine co in coroutines) if (co.owner == owner) co.done = true;
 		}
 
 		static void Step(Coroutine co)

@@ -27,8 +27,7 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		/// <summary>Destroys at the end of the frame: a GameObject with its children, or one component.</summary>
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
 			if (obj) Engine.destroyQueue.Add(obj);
 		}
@@ -138,6 +137,7 @@ namespace UnityEngine
 			}
 			return null;
 		}
+		public T[] GetComponents<T>() where T : class { return components.OfType<T>().ToArray(); }
 		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			var list = new List<T>();
@@ -257,8 +257,6 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(routine); }
-		public void StopAllCoroutines() { Engine.StopAllCoroutines(this); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
