@@ -129,6 +129,8 @@ namespace CinemaPlayer
 		{
 			GameObject target = Target(name);
 			if (target == null) return;
+			// Head tracking starts (and recentres) in the first frame: a look waits for it.
+			if (build == "android" && !VROne.VrHeadTracking.instance && UnityEngine.Object.FindObjectOfType<VROne.VrHeadTracking>()) Frames(1);
 			var tracking = VROne.VrHeadTracking.instance;
 			if (build == "android" && tracking)
 			{
