@@ -6,7 +6,7 @@ namespace CinemaTests
 {
 	public class AudienceTests
 	{
-		static GameObject Ours() { return Object.FindObjectOfType<MoveHead>() == null ? null : Engine.AllObjects.First(go => go.GetComponent<PhotonView>() != null && go.GetComponent<PhotonView>().isMine); }
+		static GameObject Ours() { return Engine.AllObjects.First(go => go.GetComponent<PhotonView>() != null && go.GetComponent<PhotonView>().isMine); }
 
 		[Fact]
 		public void WithPeersOneAndTwoWeAreThreeAtSeatThreeAndPeerHeadsTurn()

@@ -49,6 +49,8 @@ namespace CinemaTests
 		public void Dispose()
 		{
 			try { Directory.Delete(Data, true); } catch (IOException) { }
+			// The scripts name their settings file persistentDataPath + "\config.txt": on Linux, a file beside the folder.
+			File.Delete(Data + "\\config.txt");
 		}
 	}
 }

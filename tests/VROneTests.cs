@@ -133,12 +133,14 @@ namespace CinemaTests
 		[Fact]
 		public void ThePlaylistTunnelTurnsAboutY()
 		{
-			System.IO.Directory.SetCurrentDirectory(Session.Temp());
+			string dir = Session.Temp();
+			System.IO.Directory.SetCurrentDirectory(dir);
 			using (var s = new Session("pc"))
 			{
 				s.Run("wait 1");
 				Assert.Equal(3.2f, Find("Tunnel").eulerAngles.y, 2);
 			}
+			System.IO.Directory.Delete(dir, true);
 		}
 
 		[Fact]
