@@ -153,6 +153,9 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T c = new T();
+			// As a scene's serialised component: public string fields no initialiser sets hold "".
+			foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+				if (f.FieldType == typeof(string) && !f.IsInitOnly && f.GetValue(c) == null) f.SetValue(c, "");
 			Attach(c);
 			if (Engine.loading == 0 && activeInHierarchy) Engine.Awake(c);
 			return c;
