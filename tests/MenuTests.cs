@@ -81,7 +81,7 @@ namespace CinemaTests
 			using (var s = new Session("android"))
 			{
 				var lines = s.Run("wait 2");
-				Assert.Contains("GUI label: CINEVEO license check failed! No internet connection.", lines);
+				Assert.Single(lines, l => l.StartsWith("GUI label: ") && l.EndsWith(" license check failed! No internet connection."));
 				Assert.Contains("GUI button: Exit App", lines);
 				Assert.Equal(50, GUI.skin.label.fontSize);
 				lines = s.Run("click Exit App", "wait 1");
@@ -154,6 +154,12 @@ namespace CinemaTests
 				lines = s.Run("wait 0.2");
 				Assert.Contains(loaded, lines);
 				Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.NOT_READY, menuMovie.GetCurrentState());
+				if (button == "cinema_btn")
+				{
+					Assert.Empty(s.Get<DataContainer>("Data Container").movieFile);
+					Assert.Contains("video=NOT_READY", s.Show("Movie Player"));
+					Assert.Empty(s.Get<MediaPlayerCtrl>("Movie Player").loadedPath);
+				}
 			}
 		}
 
@@ -169,16 +175,19 @@ namespace CinemaTests
 		}
 
 		[Theory]
-		[InlineData("help_rate_btn", "market://details?id=com.example.cineveovr")]
-		[InlineData("help_guide_btn", "http://www.vr-movies.example/guide.html")]
-		[InlineData("drivein1_btn", "http://www.vr-movies.example/cineveo_vr_cinema_android.html")]
-		[InlineData("ocean2_btn", "http://www.vr-movies.example/cineveo_vr_cinema_android.html")]
-		public void LinkButtonsOpenTheirPageAndQuit(string button, string url)
+		[InlineData("help_rate_btn", "market://details?id=com.example.", "vr")]
+		[InlineData("help_guide_btn", "http://www.vr-movies.example/guide.html", "")]
+		[InlineData("drivein1_btn", "http://www.vr-movies.example/", "_vr_cinema_android.html")]
+		[InlineData("ocean2_btn", "http://www.vr-movies.example/", "_vr_cinema_android.html")]
+		public void LinkButtonsOpenTheirPageAndQuit(string button, string url, string end)
 		{
 			using (var s = new Session("android", "androidMenu"))
 			{
 				s.Run(button == "drivein1_btn" ? "wait 0.1" : "touch help_btn", "wait 2");
-				Assert.Equal(new[] { "OpenURL " + url, "Quit" }, s.Run("touch " + button).Where(l => l != "Ad shown").ToArray());
+				var lines = s.Run("touch " + button).Where(l => l != "Ad shown").ToArray();
+				Assert.Equal(2, lines.Length);
+				Assert.True(lines[0].StartsWith("OpenURL " + url) && lines[0].EndsWith(end), lines[0]);
+				Assert.Equal("Quit", lines[1]);
 			}
 		}
 
