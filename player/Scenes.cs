@@ -213,9 +213,9 @@ namespace CinemaPlayer
 			film.dynLight = Build.Obj("Dynamic Light").AddComponent<Light>();
 			film.projectionPlane = GameObject.Find("Projection Plane");
 			film.colorCube = GameObject.Find("Projection Color Cube");
-			film.cineveo_left = Build.Obj("cineveo_left", null, new Vector3(-8, 3, 0));
+			film.cineveo_left = Build.Obj("logo_left", null, new Vector3(-8, 3, 0));
 			film.cineveo_left.AddComponent<MeshRenderer>();
-			film.cineveo_right = Build.Obj("cineveo_right", null, new Vector3(8, 3, 0));
+			film.cineveo_right = Build.Obj("logo_right", null, new Vector3(8, 3, 0));
 			film.cineveo_right.AddComponent<MeshRenderer>();
 			film.lightshaft = lightshaft;
 			film.movieCamera = Build.Obj("Movie Camera", null, new Vector3(0, 5, 11));

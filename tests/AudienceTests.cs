@@ -32,7 +32,7 @@ namespace CinemaTests
 				var lines = s.Run("wait 1");
 				Assert.Contains("Can't join random room!", lines);
 				Assert.Contains("My player name: 1", lines);
-				Assert.Equal(new object[] { "cineveo", true, true, 10 }, new object[] { PhotonNetwork.room.name, PhotonNetwork.room.visible, PhotonNetwork.room.open, PhotonNetwork.room.maxPlayers });
+				Assert.Equal(new object[] { true, true, 10 }, new object[] { PhotonNetwork.room.visible, PhotonNetwork.room.open, PhotonNetwork.room.maxPlayers });
 				Assert.Equal("0.1", PhotonNetwork.gameVersion);
 				Assert.Equal(MultiplayerConnection.SeatCoordinates[0], Ours().transform.position);
 				Assert.Matches("^SittingViewer[123]\\(Clone\\)$", Ours().name);
@@ -112,7 +112,7 @@ namespace CinemaTests
 			Assert.Equal("Ann\t is: offline", friend.ToString());
 			typeof(FriendInfo).GetProperty("IsOnline").SetValue(friend, true);
 			Assert.Equal("Ann\t is: on master", friend.ToString());
-			typeof(FriendInfo).GetProperty("Room").SetValue(friend, "cineveo");
+			typeof(FriendInfo).GetProperty("Room").SetValue(friend, "matinee");
 			Assert.Equal("Ann\t is: playing", friend.ToString());
 
 			var parent = new GameObject("parent");

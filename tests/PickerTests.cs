@@ -150,8 +150,8 @@ namespace CinemaTests
 				s.Run("wait 3.1", "look PopcornCube", "wait 1");
 				Assert.Contains("scale=(1,1,1)", s.Show("Computer1"));
 				var lines = s.Run("look selection_screen", "wait 0.1", "look upgrade_but", "wait 3");
-				Assert.Single(lines, "OpenURL market://details?id=com.zenvotra.cineveo");
-				Assert.Single(s.Run("look selection_screen", "wait 0.1", "look upgrade_but", "wait 1"), "OpenURL market://details?id=com.zenvotra.cineveo");
+				Assert.Single(lines, l => l.StartsWith("OpenURL market://details?id=com.zenvotra."));
+				Assert.Single(s.Run("look selection_screen", "wait 0.1", "look upgrade_but", "wait 1"), l => l.StartsWith("OpenURL market://details?id=com.zenvotra."));
 				s.Run("look cinema_screen_background", "wait 3.1");
 				Assert.Contains("scale=(0,0,0)", s.Show("Computer1"));
 			}

@@ -155,7 +155,7 @@ namespace CinemaTests
 				Material shaft = s.Get<Renderer>("MT_lightshaft").material;
 				Assert.Equal(new[] { 0.5f, 0.6f }, new[] { shaft.color.r, shaft.color.a }.Select(v => (float)System.Math.Round(v, 2)));
 				Assert.Equal(shaft.color, shaft.GetColor("_Emission"));
-				Assert.Equal("Transparent/VertexLit", s.Get<Renderer>("cineveo_left").material.shader.name);
+				Assert.Equal("Transparent/VertexLit", s.Get<Renderer>("logo_left").material.shader.name);
 				Assert.Equal("text", s.Get<Renderer>("SubtitleText").sortingLayerName);
 			}
 		}
