@@ -30,7 +30,7 @@ public class ButtonSelect : MonoBehaviour {
 		Debug.DrawRay(ray.origin, ray.direction * 3, Color.yellow);
 
 				//Checks to see if the ray hits anyting
-				if(Physics.Raycast(ray, out hit, 3)){
+				if(Physics.Raycast(ray, out hit, 3) && hit.collider.name == "MenuButton"){
 			
 				//Checks if the object hit is the Menu Button
 				if(hit.collider.name == "MenuButton")
@@ -46,6 +46,13 @@ public class ButtonSelect : MonoBehaviour {
 				
 				//Change shader to glow
 				hit.collider.renderer.material.shader = Shader.Find ("Self-Illumin/Diffuse");
+					
+				//Restores the last button when the gaze moves straight onto another one
+				if (prevHit && prevHit != hit.collider.gameObject)
+				{
+				prevHit.renderer.material.color = Color.white;
+				prevHit.renderer.material.shader = Shader.Find ("Diffuse");
+				}
 					
 				//Gets the hit object
 				prevHit = hit.collider.gameObject;
@@ -68,7 +75,7 @@ public class ButtonSelect : MonoBehaviour {
 				//Else compares the hit to the last hit and makes the change back
 				else {
 					
-					//Restores the last hit object if the ray hits nothing
+					//Restores the last hit object if the ray hits no menu button
 					if (prevHit && !check)
 					{
 						

@@ -113,6 +113,7 @@ public class MenuController : MonoBehaviour
         // Check distance to target and display info if hitting the Menu Cube or Computer
         if (Physics.Raycast(_raycast, out _hit, 5))
         {
+            isHitting = false;
 
             // Every branch that keeps the menu in use resets the idle timer to 3 seconds. The
             // screen hides itself after 3 seconds without one of these hits.
@@ -160,10 +161,12 @@ public class MenuController : MonoBehaviour
                 
                 volumeSliderPercentage = volumeSliderMaxScaleX * volumeBarPercentageHit;
                 
+                // The first frame on the bar starts the 0.25 s delay; later frames keep it running.
+                // The slider is rescaled once the delay runs out while the volume flag is still
+                // set, to the latest gaze point.
+                if (!isHittingVolume)
+                    volumeActivateCountdown = 0.25f;
                 isHittingVolume = true;
-                // Each frame spent on the bar restarts the 0.25 s delay. The slider is rescaled
-                // only after the delay runs out while the volume flag is still set.
-                volumeActivateCountdown = 0.25f;
                 turnOffComputerCountdown = 3;
                 isHitting = true;
             }
@@ -392,8 +395,8 @@ public class MenuController : MonoBehaviour
         }
         else
         {
-            // The hand is destroyed only when the ray hits nothing. A hit on any other object
-            // leaves the last value of the hit flag in place.
+            // The hand is destroyed when the ray hits nothing or an object that is not part of
+            // the menu.
             Destroy(HandClone); // Destroy Pointer
         }
 

@@ -157,9 +157,10 @@ public class PlaylistController : MonoBehaviour {
 		Debug.DrawRay(ray.origin, transform.TransformDirection(Vector3.forward), Color.yellow);
 		RaycastHit _hit;
 
-		// isHitting is cleared only when the ray hits nothing. A hit on any other collider leaves
-		// the last value, so the hand cursor can stay visible over unrelated objects.
+		// isHitting is cleared on every step and set again only by a hit on the screen or a
+		// button, so the hand cursor goes when the gaze moves onto any other collider.
 		if(Physics.Raycast (ray, out _hit, 10f)) {
+			isHitting = false;
 
 			// Once the ray touches this collider it is switched off for good, so on later steps
 			// the ray passes through it to the screen and buttons behind it.
@@ -518,6 +519,9 @@ public class PlaylistController : MonoBehaviour {
 				go2.SetActive(false);
 				GameObject go3 = GameObject.Find("power_btn3");
 				go3.SetActive(false);
+				// A first power button gazed at again after the sequence is dropped with the
+				// buttons, so the reset block below never looks for them.
+				power_btn1_isSelected = false;
 
 				GameObject go1 = GameObject.Find("pl_screen");
 				spriteRenderer = go1.GetComponent<SpriteRenderer>();
@@ -697,7 +701,8 @@ public class PlaylistController : MonoBehaviour {
 	/// or selectable.
 	/// </summary>
 	private void loadFiles() {
-		fileNames = new List<string>(Directory.GetFiles("./movies"));
+		// A missing folder lists no files, so every slot keeps "<EMPTY>".
+		fileNames = new List<string>(Directory.Exists("./movies") ? Directory.GetFiles("./movies") : new string[0]);
 
 		List<string> _new = new List<string>();
 		for(int i=0;i<fileNames.Count;i++) {

@@ -100,6 +100,23 @@ namespace CinemaTests
 			Directory.Delete(dir, true);
 		}
 
+		[Fact]
+		public void PowerUpListsEmptySlotsWithoutAMoviesFolderAndSurvivesARepeatedFirstButton()
+		{
+			string dir;
+			using (var s = Pc(null, out dir))
+			{
+				Directory.Delete(Path.Combine(dir, "movies"));
+				var lines = s.Run("wait 0.1", "look power_btn1", "wait 0.2", "look power_btn2", "wait 0.2", "look power_btn3", "wait 1.2", "look power_btn1", "wait 1", "look pl_screen", "wait 4");
+				Assert.DoesNotContain(lines, l => l.StartsWith("Exception"));
+				Assert.Equal("<EMPTY>", Text(s, "movie1_text"));
+				Assert.Contains("collider=on", s.Show("movie1_btn1"));
+				s.Run("look movie1_btn1", "wait 0.2", "look pl_screen", "wait 3.5");
+				Assert.Equal("button_off", Sprite(s, "movie1_btn1"));
+			}
+			Directory.Delete(dir, true);
+		}
+
 		static Session PcCinema(out string dir)
 		{
 			var s = Pc(null, out dir, "film.mp4");
@@ -181,6 +198,9 @@ namespace CinemaTests
 				float full = 1f;
 				s.Run("look volume_bar", "wait 0.1");
 				Assert.Equal(0.01f, Scale(s, "volume_slider").x, 3);
+				s.Run("wait 0.3");
+				Assert.InRange(Scale(s, "volume_slider").x, full * 0.45f, full * 0.55f);
+				s.Run("look audio_0_btn", "wait 0.1");
 				s.Run("look audio_100_btn", "wait 0.3");
 				Assert.InRange(Scale(s, "volume_slider").x, full * 0.45f, full * 0.55f);
 				s.Run("look Screens", "wait 3.1");
@@ -223,6 +243,9 @@ namespace CinemaTests
 				s.Run("look Screens", "wait 0.1");
 				Assert.Equal(new object[] { Color.white.ToString(), "Diffuse" }, new object[] { m.color.ToString(), m.shader.name });
 				Assert.Equal(0, Engine.AllObjects.Count(go => go.name == "Hand(Clone)"));
+				s.Run("look MenuButton", "wait 0.1", "look MenuCube", "wait 0.1");
+				Assert.Equal(new object[] { Color.white.ToString(), "Diffuse" }, new object[] { m.color.ToString(), m.shader.name });
+				Assert.Equal(0, Engine.AllObjects.Count(go => go.name == "Hand(Clone)" && (go.transform.position - CinemaPlayer.Player.Named("MenuButton").transform.position).magnitude < 0.5f));
 			}
 			Directory.Delete(dir, true);
 		}

@@ -12,6 +12,8 @@ namespace System.IO
 			return List(path, new DirectoryInfo(path).GetFileSystemInfos());
 		}
 
+		public static bool Exists(string path) { return new DirectoryInfo(path).Exists; }
+
 		public static string[] GetFiles(string path) { return List(path, new DirectoryInfo(path).GetFiles()); }
 
 		static string[] List(string path, FileSystemInfo[] entries)
