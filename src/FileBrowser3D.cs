@@ -926,7 +926,7 @@ public class FileBrowser3D : MonoBehaviour {
 				// When the gaze leaves every target, the spin restarts from 36.5, and the hand
 				// marker is moved far out of view at (-500, -500, -500).
 				pointerRotation = 36.5f;
-				Pointer1.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+				Pointer1.transform.localRotation = Quaternion.identity;
 				Hand1.transform.position = new Vector3(-500f, -500f, -500f);
 			}
 			if(isComputerVisible == true)

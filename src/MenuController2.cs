@@ -559,7 +559,7 @@ public class MenuController2 : MonoBehaviour {
 							
 							//RESET POINTER
 							pointerRotation = 36.5f;
-							Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+							Pointer.transform.localRotation = Quaternion.identity;
 							
 							// positionSeconds is whole seconds, so the target is rounded to the
 							// second, plus 10 s in ms. For example, at 42 s this seeks to 52000.
@@ -579,7 +579,7 @@ public class MenuController2 : MonoBehaviour {
 							
 							//RESET POINTER
 							pointerRotation = 36.5f;
-							Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+							Pointer.transform.localRotation = Quaternion.identity;
 							
 							MediaPlayer.SeekTo((int)(positionSeconds*1000)+60000);
 							debugText = "Forward 1m";
@@ -595,7 +595,7 @@ public class MenuController2 : MonoBehaviour {
 							
 							//RESET POINTER
 							pointerRotation = 36.5f;
-							Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+							Pointer.transform.localRotation = Quaternion.identity;
 							
 							MediaPlayer.SeekTo((int)(positionSeconds*1000)-10000);
 							debugText = "Rewind 10s";
@@ -611,7 +611,7 @@ public class MenuController2 : MonoBehaviour {
 							
 							//RESET POINTER
 							pointerRotation = 36.5f;
-							Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+							Pointer.transform.localRotation = Quaternion.identity;
 							
 							// 60 s back, in ms. For example, at 30 s the value passed is -30000.
 							MediaPlayer.SeekTo((int)(positionSeconds*1000)-60000);
@@ -772,8 +772,9 @@ public class MenuController2 : MonoBehaviour {
 						//CHAIRS CLICK
 						if(chairs_isSelected == true){
 							// Recentre is delayed by a 3 s visible countdown on the button so the
-							// user can look forward first. A second click restarts the timer and
-							// replaces the stored routine.
+							// user can look forward first. A second click stops the running
+							// countdown and starts a new one in its place.
+							if(resetRoutine != null) StopCoroutine(resetRoutine);
 							resetCountdownTime = 3.0f;
 							resetRoutine = ResetCountdown();
 							StartCoroutine(resetRoutine);
@@ -785,6 +786,7 @@ public class MenuController2 : MonoBehaviour {
 						if(rotation_isSelected == true){
 							// Same 3 s countdown, but ends by recentring and then locking
 							// rotation.
+							if(resetRotationRoutine != null) StopCoroutine(resetRotationRoutine);
 							resetRotationCountdownTime = 3.0f;
 							resetRotationRoutine = ResetRotationCountdown();
 							StartCoroutine(resetRotationRoutine);
@@ -826,7 +828,7 @@ public class MenuController2 : MonoBehaviour {
 				// No hit: dwell is reset and the hand cursor is parked far out of view rather than
 				// hidden.
 				pointerRotation = 36.5f;
-				Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+				Pointer.transform.localRotation = Quaternion.identity;
 				Hand.transform.position = new Vector3(-500, -500, -500);
 			}
 			
@@ -936,8 +938,9 @@ public class MenuController2 : MonoBehaviour {
 		
 		RaycastHit hit;
         // Gaze reaches only 5 units. Farther colliders count as no hit, which clears isHitting and
-        // lets the panel time out.
+        // lets the panel time out. A hit on a collider that is not part of the menu clears it too.
         if(Physics.Raycast(ray,out hit,5.0f)){
+			isHitting = false;
 			//CLOSED COMPUTER
 			if(hit.collider.name == "MenuCube" || hit.collider.name == "MenuCubeBox"){
 				Hand.transform.position = hit.point;
@@ -1010,7 +1013,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//PLAY BUTTON
@@ -1026,7 +1029,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//FORWARD BUTTON
@@ -1042,7 +1045,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//FASTFORWARD BUTTON
@@ -1058,7 +1061,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//REWIND BUTTON
@@ -1074,7 +1077,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//FASTREWIND BUTTON
@@ -1090,7 +1093,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//MODE BUTTON
@@ -1106,7 +1109,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//LIGHTS BUTTON
@@ -1122,7 +1125,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//VOID BUTTON
@@ -1138,7 +1141,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//SUBTITLES BUTTON
@@ -1154,7 +1157,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//CHAIRS BUTTON
@@ -1170,7 +1173,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//ROTATION BUTTON
@@ -1186,7 +1189,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//EXIT BUTTON
@@ -1202,7 +1205,7 @@ public class MenuController2 : MonoBehaviour {
 					
 					//RESET POINTER
 					pointerRotation = 36.5f;
-					Pointer.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			//VOLUME BUTTON
@@ -1218,11 +1221,11 @@ public class MenuController2 : MonoBehaviour {
 				// fraction and the slider scale.
 				volumeSliderPercentage = volumeSliderMaxScaleX * volumeBarPercentageHit;
 				
+				// Filled on the first frame the bar is hit and decremented later in each frame, so
+				// the seek fires 0.25 s into a gaze on the bar, to the latest point. A miss or the
+				// panel background cancels it.
+				if(isHittingVolume == false) volumeActivateCountdown = 0.25f;
 				isHittingVolume = true;
-				// Refilled on every frame the bar is hit and decremented later in the same frame.
-				// The seek only fires after gaze moves from the bar onto another collider that
-				// does not clear isHittingVolume. A miss or the panel background cancels it.
-				volumeActivateCountdown = 0.25f;
 				turnOffComputerCountdown = 3.0f;
 				isHitting = true;
 			}

@@ -224,7 +224,8 @@ public class MiniMenuController : MonoBehaviour
 							// Reset in 3 seconds
 							resetCountdownTime = 3f; 
 							// The reference is kept so ResetCountdown can stop itself with
-							// StopCoroutine.
+							// StopCoroutine, and so a second click stops the running one.
+							if(resetRoutine != null) StopCoroutine(resetRoutine);
 							resetRoutine = ResetCountdown();
 							StartCoroutine(resetRoutine);  						
 							Debug.Log("Start Reset Countdown");	
@@ -253,7 +254,7 @@ public class MiniMenuController : MonoBehaviour
 				// Gaze left every target: dwell restarts from full and the hand marker is parked
 				// far outside the scene.
 				pointerRotation = 36.5f;
-				Pointer2.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+				Pointer2.transform.localRotation = Quaternion.identity;
 				Hand2.transform.position = new Vector3 (-500, -500, -500);
 			}
 			
@@ -365,9 +366,11 @@ public class MiniMenuController : MonoBehaviour
 		ray = new Ray(rayPosition, transform.forward);			
 		RaycastHit hit;
 
-		// Range is 5 units. A hit on a collider with another name leaves isHitting unchanged.
+		// Range is 5 units. A hit on a collider with another name clears isHitting.
 		if(Physics.Raycast(ray, out hit, 5f))
 		{
+			isHitting = false;
+
 			// Mini Panel
 			if(hit.collider.name == "BallCube")
 			{
@@ -413,7 +416,7 @@ public class MiniMenuController : MonoBehaviour
 					pause_isBlocked = true;  
 					// Arming restarts the dwell from the full angle.
 					pointerRotation = 36.5f;  
-					Pointer2.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+					Pointer2.transform.localRotation = Quaternion.identity;
 				} 						
 			}
 			
@@ -430,7 +433,7 @@ public class MiniMenuController : MonoBehaviour
 					play_isSelected = true;	
 					play_isBlocked = true;  
 					pointerRotation = 36.5f;  
-					Pointer2.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+					Pointer2.transform.localRotation = Quaternion.identity;
 				} 						
 			}				
 			
@@ -447,7 +450,7 @@ public class MiniMenuController : MonoBehaviour
 					chairs_isSelected = true;	
 					chairs_isBlocked = true;  
 					pointerRotation = 36.5f;  
-					Pointer2.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+					Pointer2.transform.localRotation = Quaternion.identity;
 				} 						
 			}
 			
@@ -464,7 +467,7 @@ public class MiniMenuController : MonoBehaviour
 					rotation_isSelected = true;	
 					rotation_isBlocked = true;  
 					pointerRotation = 36.5f;  
-					Pointer2.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+					Pointer2.transform.localRotation = Quaternion.identity;
 				} 						
 			}						
 		}			

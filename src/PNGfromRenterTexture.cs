@@ -104,6 +104,7 @@ public class PNGfromRenterTexture : MonoBehaviour
             // The active target is cleared only after the read, so later rendering is not
             // redirected.
             RenderTexture.active = null;
+            Destroy(virtualPhoto);
             virtualPhoto = null;
 			// A fresh 8x8 texture is created for the next sample.
 			virtualPhoto = new Texture2D (8, 8, TextureFormat.RGB24, false); 

@@ -632,7 +632,7 @@ public class SelectionController : MonoBehaviour {
 				
 				// Looking away resets the spin, so a confirmation needs an unbroken gaze.
 				pointerRotation = 36.5f;
-				Pointer1.transform.localRotation = new Quaternion(0 , 0, 0, 0);
+				Pointer1.transform.localRotation = Quaternion.identity;
 				// Moves the hand marker far out of view instead of disabling it.
 				Hand1.transform.position = new Vector3(-500, -500, -500);
 				
@@ -950,7 +950,7 @@ public class SelectionController : MonoBehaviour {
                     pointerRotation = 36.5f;
                     // Restarting the spin makes each new selection need its own full gaze before
                     // it fires.
-                    Pointer1.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    Pointer1.transform.localRotation = Quaternion.identity;
 				} // if(file1_isBlocked ...)
 				
 			} // if(hit.collider.name == "file1_but")
@@ -973,7 +973,7 @@ public class SelectionController : MonoBehaviour {
 					
                     //reset the pointer properties
                     pointerRotation = 36.5f;
-                    Pointer1.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    Pointer1.transform.localRotation = Quaternion.identity;
 				} // if(file2_isBlocked ...)
 				
 			} // if(hit.collider.name == "file2_but")
@@ -996,7 +996,7 @@ public class SelectionController : MonoBehaviour {
 
                     //reset pointer properties
                     pointerRotation = 36.5f;
-                    Pointer1.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    Pointer1.transform.localRotation = Quaternion.identity;
 				} // if(file3_isBlocked ...)
 				
 			} // if(hit.collider.name == "file3_but")
@@ -1019,7 +1019,7 @@ public class SelectionController : MonoBehaviour {
 
                     //reset pointer properties
                     pointerRotation = 36.5f;
-                    Pointer1.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    Pointer1.transform.localRotation = Quaternion.identity;
 				} // if(file4_isBlocked ...)
 				
 			} // if(hit.collider.name == "file4_but")
@@ -1041,7 +1041,7 @@ public class SelectionController : MonoBehaviour {
 
                     //reset pointer properties
                     pointerRotation = 36.5f;
-                    Pointer1.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    Pointer1.transform.localRotation = Quaternion.identity;
 				} // if(file5_isBlocked ...)
 				
 			} // if(hit.collider.name == "file5_but")

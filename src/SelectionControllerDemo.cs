@@ -123,7 +123,7 @@ public class SelectionControllerDemo : MonoBehaviour
 				}
 			} else {
 				pointerRotation = 36.5f;
-				Pointer1.transform.localRotation = new Quaternion(0f,0f,0f,0f);
+				Pointer1.transform.localRotation = Quaternion.identity;
 				// Parks the hand far away so it is out of view while nothing is gazed at.
 				Hand1.transform.position = new Vector3(-500f, -500f, -500f);
 			}
@@ -191,7 +191,7 @@ public class SelectionControllerDemo : MonoBehaviour
 					upgrade_isBlocked = true;
 					
 					pointerRotation = 36.5f; //Default sprite dir
-					Pointer1.transform.localRotation = new Quaternion(0f,0f,0f,0f);
+					Pointer1.transform.localRotation = Quaternion.identity;
 				}
 			}
 

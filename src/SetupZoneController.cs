@@ -110,8 +110,8 @@ public class SetupZoneController : MonoBehaviour {
 				string[] parts = loadedSettingsData.Split(new string[] {";"}, System.StringSplitOptions.None);
 				
 				
-				float loadedShift = float.Parse(parts[0]);
-				float loadedIPD = float.Parse(parts[1]);
+				float loadedShift = float.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture);
+				float loadedIPD = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
 				
 				
 				// The display is cumulative: every button whose threshold is at or below the
@@ -381,11 +381,13 @@ public class SetupZoneController : MonoBehaviour {
 		}
 		
 		
-		// The value saved is the SDK's current, tweened ImageShift, rounded to three decimals.
-		float shift = Round(VROne.VROneSDK.sharedInstance.ImageShift, 3);
+		// The value saved is the chosen size's shift, the tween's target, rounded to three
+		// decimals, so a save during the tween keeps the chosen setting.
+		float shift = Round(newShift, 3);
 		
-		// Written as "shift;ipd", the format LoadSettingsData splits on ";".
-		configFile.WriteLine(shift +";"+ VROne.VROneSDK.sharedInstance.IPD);
+		// Written as "shift;ipd" with a dot as the decimal point, the format LoadSettingsData
+		// splits on ";".
+		configFile.WriteLine(shift.ToString(System.Globalization.CultureInfo.InvariantCulture) +";"+ VROne.VROneSDK.sharedInstance.IPD.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		// The writer is closed before the scene changes so the file is complete when this scene is
 		// left.
 		configFile.Close();
@@ -475,7 +477,7 @@ public class SetupZoneController : MonoBehaviour {
 				// off-screen until the gaze returns.
 				pointerRotation = 36.5f;
 				
-				Pointer.transform.localRotation = new Quaternion(0,0,0,0);
+				Pointer.transform.localRotation = Quaternion.identity;
 				Hand.transform.position = new Vector3(-500, -500, -500);
 			}
 		}
@@ -624,7 +626,7 @@ public class SetupZoneController : MonoBehaviour {
 					// frames.
 					pointerRotation = 36.5f;
 					
-					Pointer.transform.localRotation = new Quaternion(0,0,0,0);
+					Pointer.transform.localRotation = Quaternion.identity;
 				}
 			}
 			

@@ -92,13 +92,16 @@ public class SubtitleController : MonoBehaviour {
 										}						
 									}
 									else {//Add empty sub(create new subtitle)
-										// A blank line closes the current cue.
-										subtitleData.Add(tempData);
+										// A blank line closes the current cue; further blank
+										// lines add no empty one.
+										if (tempData.Count > 0) subtitleData.Add(tempData);
 										tempData = new List< string >{};
 									}
 								}
 							}
 							while (subtitleLine != null);
+							// The last cue needs no blank line after it.
+							if (tempData.Count > 0) subtitleData.Add(tempData);
 							
 							theReader.Close();	
 							

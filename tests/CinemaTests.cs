@@ -154,6 +154,12 @@ namespace CinemaTests
 				s.Run("wait 1");
 				Assert.Equal("chairs_on", Sprite(s, "chairs_but"));
 				Assert.Equal(Vector3.zero, HeadAngles(s));
+				Click(s, "chairs_but", "chairs_but");
+				s.Run("wait 3.5");
+				Assert.Equal(Vector3.zero, HeadAngles(s));
+				HeadTrackingAndroid.orientation = HeadTrackingAndroid.orientation * Quaternion.Euler(0, 40, 0);
+				s.Run("wait 0.1");
+				Assert.Equal(40f, HeadAngles(s).y, 1);
 			}
 		}
 
@@ -163,7 +169,7 @@ namespace CinemaTests
 			string dir = Session.Temp();
 			using (var s = Cinema(Film(dir, 600, null)))
 			{
-				Click(s, "rotation_but");
+				Click(s, "rotation_but", "rotation_but");
 				s.Run("wait 3.1");
 				Assert.Contains("active=True", s.Show("mini_panel"));
 				HeadTrackingAndroid.orientation = HeadTrackingAndroid.orientation * Quaternion.Euler(0, 40, 0);
@@ -194,9 +200,14 @@ namespace CinemaTests
 				s.Run("wait 3.1", "look BallCube", "wait 1", "look chairs2_but", "wait 1");
 				Assert.Equal("reset_3", Sprite(s, "chairs2_but"));
 				Assert.NotEqual(Vector3.zero, HeadAngles(s));
+				s.Run("look mini_computer_screen", "wait 0.1", "look chairs2_but", "wait 1");
+				Assert.Equal("reset_3", Sprite(s, "chairs2_but"));
 				s.Run("wait 3");
 				Assert.Equal("chairs_on", Sprite(s, "chairs2_but"));
 				Assert.Equal(Vector3.zero, HeadAngles(s));
+				HeadTrackingAndroid.orientation = HeadTrackingAndroid.orientation * Quaternion.Euler(20, 0, 0);
+				s.Run("wait 0.1");
+				Assert.Equal(20f, HeadAngles(s).x, 1);
 			}
 		}
 
@@ -227,6 +238,9 @@ namespace CinemaTests
 				Assert.Equal(0f, Video(s).volume);
 				Assert.Equal("audio_btn_on", Sprite(s, "audio_0_btn"));
 				Assert.Equal("audio_btn_off", Sprite(s, "audio_25_btn"));
+				s.Run("look volume_bar", "wait 0.5");
+				Assert.InRange(Video(s).GetSeekPosition(), 296000, 312000);
+				Video(s).SeekTo(0);
 				s.Run("look volume_bar", "wait 0.1", "look audio_100_btn", "wait 0.5");
 				Assert.InRange(Video(s).GetSeekPosition(), 296000, 312000);
 				Assert.Equal(1f, Video(s).volume);
@@ -242,13 +256,17 @@ namespace CinemaTests
 		public void SubtitlesShowOnlyInsideCuesAndHideWhenTurnedOff()
 		{
 			string dir = Session.Temp();
-			using (var s = Cinema(Film(dir, 600, Srt)))
+			// Two blank lines after the first cue and none after the last.
+			using (var s = Cinema(Film(dir, 600, "1\n00:00:01,000 --> 00:00:04,000\nHello there\nsecond line\n\n\n2\n00:00:05,000 --> 00:00:08,000\nThe end")))
 			{
 				s.Get<SubtitleController>("SubtitleComputer").ShowSubtitles();
 				s.Run("wait 1.5");
 				Assert.Equal("Hello there\nsecond line\n", Text(s, "SubtitleText"));
-				s.Run("wait 3");
+				var lines = s.Run("wait 3");
 				Assert.Equal("", Text(s, "SubtitleText"));
+				lines.AddRange(s.Run("wait 2"));
+				Assert.Equal("The end\n", Text(s, "SubtitleText"));
+				Assert.DoesNotContain(lines, l => l.StartsWith("Exception"));
 				s.Get<SubtitleController>("SubtitleComputer").KillSubtitles();
 				Assert.Equal(Vector3.zero, Player(s, "SubtitleComputer").localScale);
 			}

@@ -35,6 +35,19 @@ namespace CinemaTests
 				var head = s.Get<VROneSDKHead>("VROneSDKHead");
 				Assert.Equal(new[] { 0.068f, float.Parse(saved[0], CultureInfo.InvariantCulture) }, new[] { head.IPD, head.ImageShift });
 			}
+			// Saved while the shift still moves, on a phone whose locale writes a decimal comma.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				using (var s = new Session("android", "setupZone"))
+				{
+					s.Run("wait 0.1", "look size_btn1", "wait 0.1", "look Settings Screen", "wait 0.1", "look save_btn", "wait 2");
+					Assert.Equal("0.035;0.064", File.ReadAllText(Config(s)).Trim());
+					Assert.Equal(0.035f, s.Get<VROneSDKHead>("VROneSDKHead").ImageShift);
+				}
+			}
+			finally { CultureInfo.CurrentCulture = culture; }
 		}
 
 		[Theory]
