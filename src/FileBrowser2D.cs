@@ -204,6 +204,7 @@ public class FileBrowser2D : MonoBehaviour {
 			fileNames = updatedFileNames;
 			total_items = fileNames.Count;
 			
+			foundAt = 0;
 			for (int i = 0; i < fileNames.Count; i++)
 			{	
 				if (i == 0)

@@ -128,9 +128,13 @@ public class FileBrowser3D : MonoBehaviour {
 		rayPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 		ray = new Ray(rayPosition, transform.forward);
 		RaycastHit hit;
-		// Only colliders within 5 units of the viewer count as a gaze hit.
+		// Only colliders within 5 units of the viewer count as a gaze hit. A hit on a collider
+		// that is not part of the browser clears the flags as a miss does.
 		if (Physics.Raycast(ray, out hit, 5f))
 		{
+			isHitting = false;
+			isHittingScreen = false;
+			isHittingButton = false;
 			if(hit.collider.name == "PopcornCube" || hit.collider.name == "PopcornCubeBox")
 			{
 				Hand1.transform.position = hit.point;
@@ -505,6 +509,7 @@ public class FileBrowser3D : MonoBehaviour {
 			fileNames = filteredFiles;
 			total_items = fileNames.Count;
 			
+		foundAt = 0;
 		for (int i=0; i< fileNames.Count; i++)
 		{	
 			if(i == 0)
@@ -529,8 +534,8 @@ public class FileBrowser3D : MonoBehaviour {
 				slot7_text.text = refinePath(System.IO.Path.GetFileName(fileNames[i]));
 			}
 			
-			// foundAt is not reset before this loop, so if lastSelectedFolder is not in the new
-			// list, the value from an earlier call is used.
+			// foundAt is reset before this loop, so if lastSelectedFolder is not in the new list,
+			// the highlight stays on the first entry.
 			if(fileNames[i] == lastSelectedFolder)
 			{
 				foundAt = i;
@@ -765,6 +770,11 @@ public class FileBrowser3D : MonoBehaviour {
 		slot5_text.text = string.Empty;
 		slot6_text.text = string.Empty;
 		slot7_text.text = string.Empty;
+		// An empty folder has nothing to highlight, as in the 2D browser.
+		if (total_items <= 0)
+		{
+			return;
+		}
 		if (moveDirection == "up")
 		{
 			hl_item--;

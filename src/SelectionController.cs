@@ -548,10 +548,10 @@ public class SelectionController : MonoBehaviour {
 							// Initiates the procedure to play the selected file
 							file4_isSelected = false;
 
-                            // Slot 4 has no format meaning. It always stores a file and re-enters
-                            // format mode when a fourth entry exists, even while formats are
-                            // listed.
-                            if (filteredfileNames.Count >= 4)
+                            // Slot 4 has no format meaning. In file mode it stores a file and
+                            // enters format mode when a fourth entry exists; while formats are
+                            // listed it keeps the chosen file.
+                            if (!videoSelected && filteredfileNames.Count >= 4)
                             {
 
                                 //retrieving data loader ---  singleton
@@ -598,7 +598,7 @@ public class SelectionController : MonoBehaviour {
 							file5_isSelected = false;
 
                             // Slot 5 behaves like slot 4 and needs at least five entries.
-                            if (filteredfileNames.Count >= 5)
+                            if (!videoSelected && filteredfileNames.Count >= 5)
                             {
 
                                 //retrieving data loader ---  singleton
@@ -777,8 +777,7 @@ public class SelectionController : MonoBehaviour {
     private void initLoadData()
     {
 
-        // Only a missing directory is handled. On that path the lists keep their previous
-        // contents, which are null on the first run.
+        // Only a missing directory is handled. On that path the file list is left empty.
         try
         {
             // path to the internal storage root
@@ -839,6 +838,8 @@ public class SelectionController : MonoBehaviour {
         }
         catch (DirectoryNotFoundException)
         {
+            // A missing folder lists no files, so every slot keeps "< EMPTY >".
+            filteredfileNames = new List<string>();
             debugText = "Directory not found";
         }
 
@@ -885,6 +886,7 @@ public class SelectionController : MonoBehaviour {
 		
 		if (Physics.Raycast(ray, out hit, 5.0f))
 		{		
+			isHitting = false;
 			
 			//When the user is hitting the screen, to make the program knows the login interaction
 			if(hit.collider.name == "PopcornCube")
@@ -1054,8 +1056,7 @@ public class SelectionController : MonoBehaviour {
 		} // if (Physics.Raycast(ray, out hit, 5.0f))	
 		else
 		{
-			// Nothing within 5 units ends the gaze. A hit on an unrelated collider leaves
-			// isHitting as it was.
+			// Nothing within 5 units ends the gaze, as does a hit on an unrelated collider.
 			isHitting = false;		
 		}
 

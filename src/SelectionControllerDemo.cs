@@ -155,6 +155,7 @@ public class SelectionControllerDemo : MonoBehaviour
 		RaycastHit hit;
 		
 		if (Physics.Raycast (ray, out hit, 5f)) {
+			isHitting = false;
 
 			//Hit 2D banner
 			if (hit.collider.name == "PopcornCube") {

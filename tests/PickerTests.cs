@@ -63,10 +63,15 @@ namespace CinemaTests
 			string dir = Session.Temp();
 			for (int i = 0; i < 12; i++) Directory.CreateDirectory(Path.Combine(dir, "d" + i.ToString("00")));
 			Directory.CreateDirectory(Path.Combine(dir, "gone"));
+			Directory.CreateDirectory(Path.Combine(dir, "empty"));
 			using (var s = OpenBrowser())
 			{
 				Enter(s, dir);
 				int start = Highlighted(s);
+				// Gaze moved from an arrow onto another collider: the scrolling stops.
+				s.Run("look scroll_down_btn", "wait 0.1", "look BallCube", "wait 2");
+				Assert.Equal(start + 1, Highlighted(s));
+				Press(s, "scroll_up_btn");
 				s.Run("look scroll_down_btn", "wait 0.9");
 				Assert.Equal(start + 1, Highlighted(s));
 				s.Run("wait 1");
@@ -81,6 +86,11 @@ namespace CinemaTests
 				Assert.Equal("ERROR: CANNOT ACCESS", Text(s, "slot4_txt"));
 				s.Run("look scroll_left_btn", "wait 1");
 				Assert.StartsWith("D", Text(s, "slot4_txt"));
+				for (int i = 0; i < 20 && Text(s, "slot4_txt") != "EMPTY"; i++) Press(s, "scroll_up_btn");
+				for (int i = 0; i < 20 && Text(s, "slot4_txt") != "EMPTY"; i++) Press(s, "scroll_down_btn");
+				Press(s, "scroll_right_btn");
+				var lines = s.Run("look scroll_down_btn", "wait 0.1", "look vrfilebrowser_screen", "wait 0.1", "look scroll_up_btn", "wait 0.1", "look vrfilebrowser_screen", "wait 0.1");
+				Assert.DoesNotContain(lines, l => l.StartsWith("Exception"));
 				s.Run("look vrfilebrowser_screen", "wait 3.1");
 				Assert.Contains("scale=(1,1,1)", s.Show("Computer1"));
 				s.Run("look cinema_screen_background", "wait 3.1");
@@ -113,7 +123,8 @@ namespace CinemaTests
 				using (var s = new Session("android", "cinemaSdcard"))
 				{
 					var texts = Enumerable.Range(1, 5).Select(n => "file" + n + "_text");
-					s.Run("wait 3.1");
+					s.Run("wait 3.1", "look PopcornCube", "wait 0.3", "look MenuCube", "wait 1");
+					Assert.Contains("scale=(0,0,0)", s.Show("Computer1"));
 					var shown = texts.Select(n => Text(s, n)).ToList();
 					if (made) Assert.Equal(new[] { "< EMPTY >", "< EMPTY >", "< EMPTY >" }, shown.Skip(2));
 					Assert.Contains("CT_FIRST_CLIP", shown);
@@ -147,7 +158,9 @@ namespace CinemaTests
 		{
 			using (var s = new Session("android", "cinemaFree"))
 			{
-				s.Run("wait 3.1", "look PopcornCube", "wait 1");
+				s.Run("wait 3.1", "look PopcornCube", "wait 0.3", "look MenuCube", "wait 1");
+				Assert.Contains("scale=(0,0,0)", s.Show("Computer1"));
+				s.Run("look PopcornCube", "wait 1");
 				Assert.Contains("scale=(1,1,1)", s.Show("Computer1"));
 				var lines = s.Run("look selection_screen", "wait 0.1", "look upgrade_but", "wait 3");
 				Assert.Single(lines, l => l.StartsWith("OpenURL market://details?id=com.zenvotra."));
