@@ -208,6 +208,8 @@ namespace CinemaTests
 				HeadTrackingAndroid.orientation = HeadTrackingAndroid.orientation * Quaternion.Euler(20, 0, 0);
 				s.Run("wait 0.1");
 				Assert.Equal(20f, HeadAngles(s).x, 1);
+				s.Run("look cinema_screen_background", "wait 0.1");
+				Assert.Equal(Quaternion.identity, Player(s, "Pointer2").localRotation);
 			}
 		}
 

@@ -125,6 +125,7 @@ namespace CinemaTests
 					var texts = Enumerable.Range(1, 5).Select(n => "file" + n + "_text");
 					s.Run("wait 3.1", "look PopcornCube", "wait 0.3", "look MenuCube", "wait 1");
 					Assert.Contains("scale=(0,0,0)", s.Show("Computer1"));
+					Assert.Equal(Quaternion.identity, CinemaPlayer.Player.Named("Pointer1").transform.localRotation);
 					var shown = texts.Select(n => Text(s, n)).ToList();
 					if (made) Assert.Equal(new[] { "< EMPTY >", "< EMPTY >", "< EMPTY >" }, shown.Skip(2));
 					Assert.Contains("CT_FIRST_CLIP", shown);
