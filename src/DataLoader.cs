@@ -112,8 +112,8 @@ public class DataLoader : MonoBehaviour {
                 loadedSettingsData = strIn_Config;
 
                 // Expected format is "shift;ipd", with a dot as the decimal point whatever the
-                // device's locale. For example, "0.01;0.064" gives shift 0.01 and IPD 0.064. A missing field or an unparsable number throws and falls back to the
-                // defaults.
+                // device's locale. For example, "0.01;0.064" gives shift 0.01 and IPD 0.064. A
+                // missing field or an unparsable number throws and falls back to the defaults.
                 string[] splitConfigData = loadedSettingsData.Split(new string[] { ";" }, StringSplitOptions.None);
 
                 setShift = float.Parse(splitConfigData[0], System.Globalization.CultureInfo.InvariantCulture);

@@ -370,7 +370,6 @@ public class MiniMenuController : MonoBehaviour
 		if(Physics.Raycast(ray, out hit, 5f))
 		{
 			isHitting = false;
-
 			// Mini Panel
 			if(hit.collider.name == "BallCube")
 			{
