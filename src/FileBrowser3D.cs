@@ -111,7 +111,7 @@ public class FileBrowser3D : MonoBehaviour {
 		// The ray hits this cube first; AnimatePointer disables its collider while the screen is
 		// shown so the ray can reach the screen and buttons, and enables it again when the screen
 		// hides.
-		PopcornCubeCollider = PopcornCube.GetComponent<BoxCollider>() as BoxCollider;
+		PopcornCubeCollider = PopcornCube.GetComponent<BoxCollider>();
 		PopcornCubeCollider.enabled = true;
 		
 		StartCoroutine(AnimatePointer());

@@ -99,13 +99,9 @@ public class MenuController : MonoBehaviour
 
         // ---- Start of raycast setups ---- 
 
-        Vector3 _tempVec = new Vector3(
-            transform.position.x,
-            transform.position.y,
-            transform.position.z);
         // The ray starts at this object and points along its forward axis. Only colliders within 5
         // units count.
-        Ray _raycast = new Ray(_tempVec, transform.forward);
+        Ray _raycast = new Ray(transform.position, transform.forward);
 
         Debug.DrawRay(_raycast.origin,transform.TransformDirection(Vector3.forward),Color.yellow);
 

@@ -1343,8 +1343,7 @@ public class MenuController2 : MonoBehaviour {
 			
 			if(volumeActivateCountdown <= 0 && isHittingVolume == true){
 				// Seek target in ms. For example, duration 120 s and fraction 0.5 give 60000.
-				var id = (int)Mathf.Round(durationSeconds*1000*volumeSliderPercentage);
-				MediaPlayer.SeekTo(id);
+				MediaPlayer.SeekTo((int)Mathf.Round(durationSeconds*1000*volumeSliderPercentage));
 				
 				//MOVE VOLUME SLIDER
 				volumeSlider.gameObject.transform.localScale = new Vector3(volumeSliderPercentage, volumeSlider.gameObject.transform.localScale.y, volumeSlider.gameObject.transform.localScale.z);

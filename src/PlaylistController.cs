@@ -732,32 +732,28 @@ public class PlaylistController : MonoBehaviour {
 				// "my_holiday_video.mp4" becomes "MY_HOLIDAY_VI", while a 12-character name like
 				// "clip_one.avi" shows in full as "CLIP_ONE.AVI".
 				if (fileNames[i].Length >= 13) {
-					string first16 = fileNames[i].Substring(0, 13).ToUpper();
-					movie1_text.text = first16;
+					movie1_text.text = fileNames[i].Substring(0, 13).ToUpper();
 				} else {
 					movie1_text.text = fileNames[i].ToUpper();
 				}
 			}
 			if(i==1) {
 				if (fileNames[i].Length >= 13) {
-					string first16 = fileNames[i].Substring(0, 13).ToUpper();
-					movie2_text.text = first16;
+					movie2_text.text = fileNames[i].Substring(0, 13).ToUpper();
 				} else {
 					movie2_text.text = fileNames[i].ToUpper();
 				}
 			}
 			if(i==2) {
 				if (fileNames[i].Length >= 13) {
-					string first16 = fileNames[i].Substring(0, 13).ToUpper();
-					movie3_text.text = first16;
+					movie3_text.text = fileNames[i].Substring(0, 13).ToUpper();
 				} else {
 					movie3_text.text = fileNames[i].ToUpper();
 				}
 			}
 			if(i==3) {
 				if (fileNames[i].Length >= 13) {
-					string first16 = fileNames[i].Substring(0, 13).ToUpper();
-					movie4_text.text = first16;
+					movie4_text.text = fileNames[i].Substring(0, 13).ToUpper();
 				} else {
 					movie4_text.text = fileNames[i].ToUpper();
 				}

@@ -402,7 +402,7 @@ public class SetupZoneController : MonoBehaviour {
 	/// → 0.025.
 	/// </summary>
 	float Round(float value, int digits){
-		float mult = Mathf.Pow(10.0f, (float)digits);
+		float mult = Mathf.Pow(10.0f, digits);
 		return Mathf.Round(value * mult) / mult;
 	}
 	
