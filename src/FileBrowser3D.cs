@@ -720,9 +720,9 @@ public class FileBrowser3D : MonoBehaviour {
 				selectedType = hl_file;
 				hl_item = 1;
 				as_select.audio.Play();
-				GameObject downloader =GameObject.Find("Data Loader");
-				DataLoader stuffScript = downloader.GetComponent<DataLoader>();
-				stuffScript.movieFile = selectedMovie;
+				GameObject dataLoaderObj =GameObject.Find("Data Loader");
+				DataLoader dataLoader = dataLoaderObj.GetComponent<DataLoader>();
+				dataLoader.movieFile = selectedMovie;
 				
 				// These turn the display labels into the short type codes given to DataLoader; any
 				// other text is passed on unchanged.
@@ -735,10 +735,10 @@ public class FileBrowser3D : MonoBehaviour {
 				if(selectedType == "3D MOVIE (OU)")
 					selectedType = "3DOU";
 				
-				stuffScript.movieType = selectedType;
+				dataLoader.movieType = selectedType;
 				debugText = selectedMovie + " : "+selectedType;
 				debugTextLog = debugText+"\r\n"+debugTextLog;
-				stuffScript.startMovie();
+				dataLoader.startMovie();
 				// Two steps back pop the type label and the movie path from the history, returning
 				// to the folder that holds the movie. They also reset selectedMovie and
 				// selectedType to "none".

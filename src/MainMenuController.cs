@@ -62,16 +62,16 @@ public class MainMenuController : MonoBehaviour {
         iTween.CameraFadeFrom(iTween.Hash("amount", 0.5, "time", 7, "delay", 0));
 
         // Grab the beep and background music audio sources.
-        GameObject obj1 = GameObject.Find ("Beep Sound 2");
-        as_beep = obj1.GetComponent<AudioSource> ();
+        GameObject beepSound = GameObject.Find ("Beep Sound 2");
+        as_beep = beepSound.GetComponent<AudioSource> ();
         // The beep is quiet and plays once per touch. The music below loops at the same volume
         // from the start.
         as_beep.audio.clip = beep;
         as_beep.audio.loop = false;
         as_beep.audio.volume = 0.1F;
                 
-        GameObject obj2 = GameObject.Find ("Background Music 2");
-        as_music = obj2.GetComponent<AudioSource> ();
+        GameObject backgroundMusic = GameObject.Find ("Background Music 2");
+        as_music = backgroundMusic.GetComponent<AudioSource> ();
         as_music.audio.clip = music;
         as_music.audio.loop = true;
         as_music.audio.volume = 0.1F;
@@ -117,9 +117,9 @@ public class MainMenuController : MonoBehaviour {
         if (Physics.Raycast(ray, out hit))
         {
             // CheckTouch is only called with "began", so this is always true here.
-            bool flag = (phase == "began");
+            bool began = (phase == "began");
             
-           if (hit.collider.name == "cinema_btn" && flag) {
+           if (hit.collider.name == "cinema_btn" && began) {
                 debugText = "Hit Cinema";
                 // The newest entry goes first, and the log grows with every touch.
                 debugTextLog = debugText + "\r\n" + debugTextLog;
@@ -141,13 +141,13 @@ public class MainMenuController : MonoBehaviour {
                     // loadMovieFadeOutComplete starts about 7 seconds after the touch. The camera
                     // move, with no delay, gets this time to finish.
                     iTween.CameraFadeTo(iTween.Hash("amount", 1, "time", 2, "delay", 5, "oncompletetarget", MenuButtons, "oncomplete", "loadMovieFadeOutComplete"));
-                    GameObject obj1 = GameObject.Find ("Background Music 2");
+                    GameObject backgroundMusic = GameObject.Find ("Background Music 2");
                     // The delay and time match the camera fade, so the music reaches zero as the
                     // screen goes dark.
-                    iTween.AudioTo(obj1, iTween.Hash("volume", 0, "time", 2, "delay", 5));
+                    iTween.AudioTo(backgroundMusic, iTween.Hash("volume", 0, "time", 2, "delay", 5));
                     blockTween = true;
                 }
-            } else if (hit.collider.name == "play_btn" && flag) {
+            } else if (hit.collider.name == "play_btn" && began) {
                 debugText = "Hit Play";
                 debugTextLog = debugText + "\r\n" + debugTextLog;
                 if (!blockTween) {
@@ -159,7 +159,7 @@ public class MainMenuController : MonoBehaviour {
                     iTween.MoveBy(MainCamera.gameObject, iTween.Hash("x", -11, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0, "oncompletetarget", MenuButtons, "oncomplete", "iTweenComplete"));
                     blockTween = true;
                 }
-            } else if (hit.collider.name == "options_btn" && flag) {
+            } else if (hit.collider.name == "options_btn" && began) {
                 debugText = "Hit Options";
                 debugTextLog = debugText + "\r\n" + debugTextLog;
                 if (!blockTween) {
@@ -172,11 +172,11 @@ public class MainMenuController : MonoBehaviour {
                     iTween.MoveBy (MainCamera.gameObject, iTween.Hash ("y", -11, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0, "oncompletetarget", MenuButtons, "oncomplete", "iTweenComplete"));
                     iTween.CameraFadeAdd();
                     iTween.CameraFadeTo(iTween.Hash("amount", 1, "time", 2, "delay", 5, "oncompletetarget", MenuButtons, "oncomplete", "loadOptionsFadeOutComplete"));
-                    GameObject obj1 = GameObject.Find ("Background Music 2");
-                    iTween.AudioTo(obj1, iTween.Hash("volume", 0, "time", 2, "delay", 5));
+                    GameObject backgroundMusic = GameObject.Find ("Background Music 2");
+                    iTween.AudioTo(backgroundMusic, iTween.Hash("volume", 0, "time", 2, "delay", 5));
                     blockTween = true;
                 }
-            } else if (hit.collider.name == "help_btn" && flag) {
+            } else if (hit.collider.name == "help_btn" && began) {
                 debugText = "Hit Help";
                 debugTextLog = debugText + "\r\n" + debugTextLog;
                 if (!blockTween) {
@@ -188,7 +188,7 @@ public class MainMenuController : MonoBehaviour {
                     iTween.MoveBy(MainCamera.gameObject, iTween.Hash("y", 11, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0, "oncompletetarget", MenuButtons, "oncomplete", "iTweenComplete"));
                     blockTween = true;
                 }
-            } else if (hit.collider.name == "help_back_btn" && flag) {
+            } else if (hit.collider.name == "help_back_btn" && began) {
                 debugText = "Hit Help Back";
                 debugTextLog = debugText + "\r\n" + debugTextLog;
                 if (!blockTween) {
@@ -196,7 +196,7 @@ public class MainMenuController : MonoBehaviour {
                     iTween.MoveBy(MainCamera.gameObject, iTween.Hash("y", -11, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0, "oncompletetarget", MenuButtons, "oncomplete", "iTweenComplete"));
                     blockTween = true;
                 }
-            } else if (hit.collider.name == "help_rate_btn" && flag) {
+            } else if (hit.collider.name == "help_rate_btn" && began) {
                 debugText = "Hit Rate";
                 debugTextLog = debugText + "\r\n" + debugTextLog;
                 if (!blockTween) {
@@ -207,7 +207,7 @@ public class MainMenuController : MonoBehaviour {
                     blockTween = true;
                     Application.Quit();
                 }
-            } else if (hit.collider.name == "help_guide_btn" && flag) {
+            } else if (hit.collider.name == "help_guide_btn" && began) {
                 debugText = "Hit Guide";
                 debugTextLog = debugText + "\r\n" + debugTextLog;
                 if (!blockTween) {
@@ -216,7 +216,7 @@ public class MainMenuController : MonoBehaviour {
                     blockTween = true;
                     Application.Quit();
                 }
-            } else if ((hit.collider.name == "drivein1_btn" || hit.collider.name == "drivein2_btn") && flag) {
+            } else if ((hit.collider.name == "drivein1_btn" || hit.collider.name == "drivein2_btn") && began) {
                 debugText = "Hit Drive In";
                 debugTextLog = debugText + "\r\n" + debugTextLog;
                 if (!blockTween) {
@@ -225,7 +225,7 @@ public class MainMenuController : MonoBehaviour {
                     blockTween = true;
                     Application.Quit();
                 }
-            } else if ((hit.collider.name == "ocean1_btn" || hit.collider.name == "ocean2_btn") && flag) {
+            } else if ((hit.collider.name == "ocean1_btn" || hit.collider.name == "ocean2_btn") && began) {
                 debugText = "Hit Ocean";
                 debugTextLog = debugText + "\r\n" + debugTextLog;
                 if (!blockTween) {
@@ -234,7 +234,7 @@ public class MainMenuController : MonoBehaviour {
                     blockTween = true;
                     Application.Quit();
                 }
-            } else if (hit.collider.name == "quit_btn" && flag) {
+            } else if (hit.collider.name == "quit_btn" && began) {
                 debugText = "Hit Quit";
                 debugTextLog = debugText + "\r\n" + debugTextLog;
                 if (!blockTween) {
@@ -243,8 +243,8 @@ public class MainMenuController : MonoBehaviour {
                     // The fade starts at once, and its callback ends the app after the 2 second
                     // fade. The music fades out over the same 2 seconds.
                     iTween.CameraFadeTo(iTween.Hash("amount", 1, "time", 2, "delay", 0, "oncompletetarget", MenuButtons, "oncomplete", "cameraFadeOutComplete"));
-                    GameObject obj1 = GameObject.Find ("Background Music 2");
-       				iTween.AudioTo(obj1, iTween.Hash("volume", 0, "time", 2, "delay", 0));
+                    GameObject backgroundMusic = GameObject.Find ("Background Music 2");
+       				iTween.AudioTo(backgroundMusic, iTween.Hash("volume", 0, "time", 2, "delay", 0));
                     blockTween = true;
                 }
             }
@@ -279,8 +279,8 @@ public class MainMenuController : MonoBehaviour {
         iTween.MoveBy (MainCamera.gameObject, iTween.Hash ("y", -11, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0, "oncompletetarget", MenuButtons, "oncomplete", "iTweenComplete"));
         iTween.CameraFadeAdd();
         iTween.CameraFadeTo(iTween.Hash("amount", 1, "time", 2, "delay", 5, "oncompletetarget", MenuButtons, "oncomplete", "loadMovieFadeOutComplete"));
-        GameObject obj1 = GameObject.Find ("Background Music 2");
-        iTween.AudioTo(obj1, iTween.Hash("volume", 0, "time", 2, "delay", 5));
+        GameObject backgroundMusic = GameObject.Find ("Background Music 2");
+        iTween.AudioTo(backgroundMusic, iTween.Hash("volume", 0, "time", 2, "delay", 5));
     }
 
     /*

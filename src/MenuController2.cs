@@ -128,7 +128,7 @@ public class MenuController2 : MonoBehaviour {
 	float positionSeconds;
 	
 	//PROJECTOR
-	GameObject p;
+	GameObject projector;
 	GameObject p_cube;
 	GameObject p_plane;
 	GameObject p_light;
@@ -236,7 +236,7 @@ public class MenuController2 : MonoBehaviour {
 		volumeSlider.gameObject.transform.localScale = new Vector3(0.01f, volumeSlider.gameObject.transform.localScale.y, volumeSlider.gameObject.transform.localScale.z);
 		
 		//PROJECTOR
-		p = GameObject.Find ("Projector");
+		projector = GameObject.Find ("Projector");
 		p_cube = GameObject.Find ("Projection Color Cube");
 		p_plane = GameObject.Find ("Projection Plane");
 		p_light = GameObject.Find ("Projector Light");
@@ -658,7 +658,7 @@ public class MenuController2 : MonoBehaviour {
 								lights_isShowingOn = true;
 								
 								//PROJECTOR
-								p.SetActive(true);
+								projector.SetActive(true);
 								p_cube.SetActive(true);
 								p_plane.SetActive(true);
 								p_light.SetActive(true);
@@ -686,7 +686,7 @@ public class MenuController2 : MonoBehaviour {
 								lights_isShowingOn = false;
 								
 								//PROJECTOR
-								p.SetActive(false);
+								projector.SetActive(false);
 								p_cube.SetActive(false);
 								p_plane.SetActive(false);
 								p_light.SetActive(false);
@@ -1215,8 +1215,8 @@ public class MenuController2 : MonoBehaviour {
 				
 				// Both terms are min minus a coordinate, so this ratio is the fraction across the
 				// bar. It is about 0 at the left inset and 1 at the right. See volumeBarDistance.
-				var localVolumeBarDistance = volumeBarMinX - hit.point.x;
-				volumeBarPercentageHit = localVolumeBarDistance / volumeBarDistance;
+				var moveDistanceX = volumeBarMinX - hit.point.x;
+				volumeBarPercentageHit = moveDistanceX / volumeBarDistance;
 				// Scaled by the designed slider width. The same value later becomes both the seek
 				// fraction and the slider scale.
 				volumeSliderPercentage = volumeSliderMaxScaleX * volumeBarPercentageHit;

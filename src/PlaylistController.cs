@@ -299,8 +299,8 @@ public class PlaylistController : MonoBehaviour {
 						// The player has to rebuild the path against ./movies itself.
 						data_container.movieFile = fileNames[0];
 						GameObject go5 = GameObject.Find("fadeSphere");
-						ScreenFadeInOut data_container2 = go5.GetComponent<ScreenFadeInOut>();
-						data_container2.EndScene();
+						ScreenFadeInOut screenFade = go5.GetComponent<ScreenFadeInOut>();
+						screenFade.EndScene();
 
 					}
 				}
@@ -362,8 +362,8 @@ public class PlaylistController : MonoBehaviour {
 						// "<EMPTY>" check above the same way row 1 is.
 						data_container.movieFile = fileNames[1];
 						GameObject go5 = GameObject.Find("fadeSphere");
-						ScreenFadeInOut data_container2 = go5.GetComponent<ScreenFadeInOut>();
-						data_container2.EndScene();
+						ScreenFadeInOut screenFade = go5.GetComponent<ScreenFadeInOut>();
+						screenFade.EndScene();
 					}
 				}
 
@@ -423,8 +423,8 @@ public class PlaylistController : MonoBehaviour {
 						// Row 3 maps to the third entry in fileNames.
 						data_container.movieFile = fileNames[2];
 						GameObject go5 = GameObject.Find("fadeSphere");
-						ScreenFadeInOut data_container2 = go5.GetComponent<ScreenFadeInOut>();
-						data_container2.EndScene();
+						ScreenFadeInOut screenFade = go5.GetComponent<ScreenFadeInOut>();
+						screenFade.EndScene();
 					}
 				}
 
@@ -484,8 +484,8 @@ public class PlaylistController : MonoBehaviour {
 						// Row 4 maps to the fourth entry in fileNames.
 						data_container.movieFile = fileNames[3];
 						GameObject go5 = GameObject.Find("fadeSphere");
-						ScreenFadeInOut data_container2 = go5.GetComponent<ScreenFadeInOut>();
-						data_container2.EndScene();
+						ScreenFadeInOut screenFade = go5.GetComponent<ScreenFadeInOut>();
+						screenFade.EndScene();
 					}
 				}
 

@@ -153,11 +153,11 @@ public class SubtitleController : MonoBehaviour {
 
 	}
 	string convertTime(string rawTimeData){	
-		string rawTimeData2 = rawTimeData.Substring(0,8);
-		double sr1 = System.TimeSpan.Parse(rawTimeData2).TotalMilliseconds;
+		string clockTime = rawTimeData.Substring(0,8);
+		double clockMilliseconds = System.TimeSpan.Parse(clockTime).TotalMilliseconds;
 		// Example: "00:01:02,500" gives 62000 ms from the TimeSpan plus 500, so "62500".
-		int sr2 = (int.Parse(sr1.ToString())+int.Parse(rawTimeData.Substring(9,3)));
-		return sr2.ToString();
+		int totalMilliseconds = (int.Parse(clockMilliseconds.ToString())+int.Parse(rawTimeData.Substring(9,3)));
+		return totalMilliseconds.ToString();
 	}
 	
 	void Update () {
