@@ -26,7 +26,7 @@ public class NetworkCharacter : Photon.MonoBehaviour
             resetRotationCountdown -= Time.deltaTime;
             if (resetRotationCountdown <= 0f)
             {
-                correctPlayerRot = Quaternion.Euler(new Vector3(0f, 0f, 0f));
+                correctPlayerRot = Quaternion.identity;
                 resetRotationCountdown = 25f;
             }
 

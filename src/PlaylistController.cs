@@ -768,7 +768,7 @@ public class PlaylistController : MonoBehaviour {
 	/// </summary>
 	private void showHand(RaycastHit _hit) {
 		if(!HandClone) {
-			HandClone = Instantiate(Hand, _hit.point, Quaternion.Euler(0, 0, 0)) as GameObject;
+			HandClone = Instantiate(Hand, _hit.point, Quaternion.identity) as GameObject;
 		} else {
 			HandClone.transform.position = _hit.point;
 		}

@@ -45,7 +45,7 @@ public class ScreenFadeInOut : MonoBehaviour {
 
 		//fade to black after a certain process then load next scene
 
-		renderer.material.color = Color.Lerp(renderer.material.color, new Color(0f, 0f, 0f, 1f), fadeOutSpeed * Time.deltaTime);
+		renderer.material.color = Color.Lerp(renderer.material.color, Color.black, fadeOutSpeed * Time.deltaTime);
 
 		
 		// Black is only approached asymptotically, so a threshold stands in for fully opaque.
